@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Windows;
 using System.Windows.Controls;
 using Silverlight;
 using Telerik.Windows.Controls;
@@ -81,6 +82,46 @@ public class ClientTests
         }
         Assert.StartsWith("throw new Error(\"Unhandled Error in Silverlight Application a 'quoted' fault   at ", error.ToString());
         Assert.EndsWith("\");" + Environment.NewLine, error.ToString());
+    }
+
+    [Fact]
+    public void TheRowSelectorGridStylesRowsWhereBigintIsAbove500AndTheFirstGridStylesNothing()
+    {
+        GridViewRow[] rows = Rows("xRadGridRowSelectors");
+        Assert.Equal("Background=LightCoral", rows[45].Style.ToString());
+        Assert.Equal("Background=AliceBlue", rows[3].Style.ToString());
+        Assert.All(Rows("xRadGridNoSelectors"), row => Assert.True(row.Style == null && row.Cells.All(cell => cell.Style == null)));
+    }
+
+    [Fact]
+    public void TheCellSelectorGridStylesEachCellWhereBigintIsAbove500()
+    {
+        GridViewRow[] rows = Rows("xRadGridCellSelectors");
+        Assert.Equal(new object[] { 45, "Person 45" }, rows[45].Cells.Take(2).Select(cell => cell.Value));
+        Assert.All(rows[45].Cells, cell => Assert.Equal("Foreground=Red", cell.Style.ToString()));
+        Assert.All(rows[3].Cells, cell => Assert.Equal("Background=AliceBlue", cell.Style.ToString()));
+        Assert.Contains("            GridViewRow: 45 {Foreground=Red} | Person 45 {Foreground=Red} | ", output.ToString());
+    }
+
+    [Fact]
+    public void ABigintOf500IsNotAbove500AndAnItemThatIsNoBigClassMatchesNoRule()
+    {
+        var selector = ((RadGridView)ChooseDemo().FindName("xRadGridRowSelectors")).RowStyleSelector;
+        Assert.Equal("Background=AliceBlue", selector.SelectStyle(new BigClass { bigint = 500 }, null).ToString());
+        Assert.Null(selector.SelectStyle("not a BigClass", null));
+    }
+
+    [Fact]
+    public void TheTemplateSelectorTakesTheFirstRuleWithTheConvertersValueElseTheBaseSelectorsNull()
+    {
+        DataTemplate above = new DataTemplate(), alsoAbove = new DataTemplate(), notAbove = new DataTemplate();
+        var selector = new ConditionalTemplateSelector { ConditionConverter = new NumericConverter() };
+        selector.Rules.Add(new ConditionalDataTemplateRule { Value = true, DataTemplate = above });
+        selector.Rules.Add(new ConditionalDataTemplateRule { Value = true, DataTemplate = alsoAbove });
+        selector.Rules.Add(new ConditionalDataTemplateRule { Value = false, DataTemplate = notAbove });
+        Assert.Same(above, selector.SelectTemplate(new BigClass { bigint = 540 }, null));
+        Assert.Same(notAbove, selector.SelectTemplate(new BigClass { bigint = 36 }, null));
+        Assert.Null(selector.SelectTemplate("not a BigClass", null));
     }
 
     [Fact]
