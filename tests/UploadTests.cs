@@ -52,14 +52,14 @@ public class UploadTests
             Assert.Equal(HttpStatusCode.OK, response.StatusCode);
             Assert.Equal("", await response.Content.ReadAsStringAsync());
             Assert.Equal(saved, Directory.GetFiles(folder));
-        }
-        finally
-        {
-            server.Kill(entireProcessTree: true);
             foreach (var name in names)
             {
                 File.Delete(Path.Combine(folder, name));
             }
+        }
+        finally
+        {
+            server.Kill(entireProcessTree: true);
         }
     }
 }
