@@ -29,5 +29,5 @@ fastcgi-mono-server4 /applications=/:"$root" /socket=unix:"$run/fastcgi.sock" &
 mono=$!
 nginx -c "$run/nginx.conf" &
 web=$!
-trap 'kill $mono $web; rm -rf "$run"' EXIT
+trap 'kill $mono $web; wait; rm -rf "$run"' EXIT
 wait
