@@ -12,7 +12,7 @@ public class UploadTests
     [Fact]
     public async Task FilesPostedToUploadHandlerAreSavedUnderUserUploads()
     {
-        string webRoot = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../001_TelerikSL2010Q2Web"));
+        string webRoot = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../TelerikSL2010Q2.Web"));
         string folder = Path.Combine(webRoot, "UserUploads");
         var listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Start();
