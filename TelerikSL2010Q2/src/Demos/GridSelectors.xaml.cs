@@ -28,7 +28,7 @@ namespace TelerikSL2010Q2.Demos
                         name = "Person " + i,
                         adate = DateTime.Today.AddDays(i),
                         bigint = (i%3==0) ? (i*12) : (i-40),
-                        isforreal = (i % 5 == 0) ? true : false
+                        isforreal = i % 5 == 0
                     });
             }
 

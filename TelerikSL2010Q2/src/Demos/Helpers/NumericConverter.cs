@@ -11,7 +11,7 @@ namespace TelerikSL2010Q2.Demos.Helpers
             if (ourItem != null)
             {
                 // The threshold is strict, so a bigint of exactly 500 gives false.
-                return ourItem.bigint > 500 ? true : false;
+                return ourItem.bigint > 500;
             }
             // A null result matches no rule whose Value is a bool, so such items fall back to the
             // base selector.
